@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.IO;
 using System.Windows.Forms;
@@ -341,7 +342,7 @@ namespace SuperNotepad
             // String settings are taken as written, so an empty element gives an empty string
             // rather than the default.
             c.titleText = config.Elements().Single(a => a.Name == "TitleText").Value;
-            c.opacity = Convert.ToDouble(config.Elements().Single(a => a.Name == "Opacity").Value);
+            c.opacity = Convert.ToDouble(config.Elements().Single(a => a.Name == "Opacity").Value, CultureInfo.InvariantCulture);
             c.bgcolor = config.Elements().Single(a => a.Name == "Color").Value;
             c.show = config.Elements().Single(a => a.Name == "Show").Value;
             // No check is made that this folder exists.

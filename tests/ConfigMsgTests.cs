@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Xml.Linq;
 using Xunit;
@@ -45,7 +46,18 @@ namespace SuperNotepad
             config.savePath = Path.GetTempPath();
             ConfigMsg.MakeConfigFile(config);
 
-            ConfigMsg loaded = ConfigMsg.getConfigMsg();
+            // The file is written invariantly; a comma-decimal culture must still read 0.75.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            ConfigMsg loaded;
+            try
+            {
+                loaded = ConfigMsg.getConfigMsg();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal(0, loaded.startWithSys);
             Assert.Equal(0, loaded.saveThenMin);
             Assert.Equal(1, loaded.titleType);
